@@ -64,6 +64,11 @@ public class MainMenu : MonoBehaviour {
 					   GUI.skin.FindStyle("StartButton"))) {
 			Application.LoadLevel("Level1");
 		}	
+		if (GUI.Button(new Rect((cameraWidth-buttonWidthScaled)/2f, 400f, buttonWidthScaled, buttonHeightScaled), 
+					   string.Empty,
+					   GUI.skin.FindStyle("HelpButton"))) {
+			mode = Mode.help;
+		}
 	}
 
 	void HelpScreen () {

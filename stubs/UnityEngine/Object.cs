@@ -3,6 +3,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
 
 #pragma warning disable CS0660, CS0661
@@ -78,24 +79,22 @@ namespace UnityEngine {
 		}
 
 		public T GetComponent<T>() where T : Component {
-			foreach (Component component in components)
-				if (component is T found)
-					return found;
-			return null;
+			return components.OfType<T>().FirstOrDefault();
+		}
+
+		public T[] GetComponents<T>() where T : Component {
+			return components.OfType<T>().ToArray();
 		}
 
 		public T GetComponentInChildren<T>() where T : Component {
-			T[] found = GetComponentsInChildren<T>();
-			return found.Length > 0 ? found[0] : null;
+			return GetComponentsInChildren<T>().FirstOrDefault();
 		}
 
 		// Itself first, then its live descendants.
 		public T[] GetComponentsInChildren<T>() where T : Component {
 			List<T> found = new List<T>();
 			if (alive) {
-				foreach (Component component in components)
-					if (component is T one)
-						found.Add(one);
+				found.AddRange(GetComponents<T>());
 				foreach (Transform child in transform.children)
 					found.AddRange(child.gameObject.GetComponentsInChildren<T>());
 			}
