@@ -14,7 +14,7 @@ public static class Levels {
 	// Floor tiles by row (z) and column (x): 1 and 2 are the players' colours, 0 is neutral.
 	static readonly string[] floor = {
 		"1111000000000",
-		"21..000000000",
+		"12..000000000",
 		"2222000000000",
 		"....000000000",
 		"....000000000",

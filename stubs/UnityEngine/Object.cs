@@ -79,10 +79,13 @@ namespace UnityEngine {
 		}
 
 		public T GetComponent<T>() where T : Component {
-			return components.OfType<T>().FirstOrDefault();
+			return GetComponents<T>().FirstOrDefault();
 		}
 
+		// A destroyed object's components are gone, as in the engine.
 		public T[] GetComponents<T>() where T : Component {
+			if (destroyed)
+				throw new InvalidOperationException("The GameObject " + name + " has been destroyed but you are still trying to access it.");
 			return components.OfType<T>().ToArray();
 		}
 
