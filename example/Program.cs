@@ -32,7 +32,6 @@ public static class Program {
 			frames = count;
 			keys--;
 		}
-		Input.held.Clear();
 		for (int i = 0; i < keys; i++) {
 			if (Array.IndexOf(Enum.GetNames<KeyCode>(), words[i]) < 0) {
 				Console.WriteLine("unknown command or key: " + words[i]);

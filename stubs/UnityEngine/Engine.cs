@@ -66,9 +66,10 @@ namespace UnityEngine {
 
 		static void Physics() {
 			List<Collider> colliders = new List<Collider>();
-			foreach (GameObject gameObject in scene.ToArray()) {
+			foreach (GameObject gameObject in scene)
 				if (gameObject.collider != null)
 					colliders.Add(gameObject.collider);
+			foreach (GameObject gameObject in scene) {
 				Rigidbody body = gameObject.rigidbody;
 				if (body == null)
 					continue;
@@ -78,10 +79,10 @@ namespace UnityEngine {
 				Vector3 next = body.position + velocity * Time.deltaTime;
 				// A solid box below that it reaches stops its fall.
 				if (body.useGravity)
-					foreach (GameObject other in scene) {
+					foreach (Collider other in colliders) {
 						Vector3 apart = next - other.transform.position, reach = (gameObject.transform.localScale + other.transform.localScale) * 0.5f;
 						float top = other.transform.position.y + other.transform.localScale.y / 2;
-						if (other != gameObject && other.collider != null && !other.collider.isTrigger && Math.Abs(apart.x) < reach.x && Math.Abs(apart.z) < reach.z
+						if (other.gameObject != gameObject && !other.isTrigger && Math.Abs(apart.x) < reach.x && Math.Abs(apart.z) < reach.z
 						    && top <= body.position.y && top >= next.y - gameObject.transform.localScale.y / 2) {
 							next.y = top + gameObject.transform.localScale.y / 2;
 							velocity.y = 0;
@@ -117,7 +118,7 @@ namespace UnityEngine {
 
 		static void Tell(Collider receiver, Collider other, string message) {
 			object argument = message.StartsWith("OnTrigger") ? other : new Collision { collider = other };
-			foreach (Component component in receiver.gameObject.components.ToArray())
+			foreach (Component component in receiver.gameObject.components)
 				Send(component, message, argument);
 		}
 
