@@ -21,7 +21,7 @@ public class GameStateScript : MonoBehaviour {
 	private GameObject playerB;
 	private int enemies;
 	private bool youwin;
-	private bool visctory;
+	private bool victory;
 
 	/* --- UI variables --- */
 	/* Livebar */
@@ -45,7 +45,7 @@ public class GameStateScript : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		youwin = false;
-		visctory = false;
+		victory = false;
 		enemies = 0;
 		// The boss level is recognised only by the goal's nextLevel being "Victory"; requires an
 		// object named GoalPrefab.
@@ -90,7 +90,7 @@ public class GameStateScript : MonoBehaviour {
 				GUI.Label(new Rect((Camera.main.pixelWidth-gameOverWidth)/2f, (Camera.main.pixelHeight-gameOverHeight)/2f, gameOverWidth, gameOverHeight), 
 				          string.Empty, 
 				          GUI.skin.FindStyle("YouWin"));
-				// Called every GUI pass while winning; the visctory flag keeps its effects to a
+				// Called every GUI pass while winning; the victory flag keeps its effects to a
 				// single run.
 				youWin();
 			} else {
@@ -164,8 +164,8 @@ public class GameStateScript : MonoBehaviour {
 	}
 
 	void youWin() {
-		if (!visctory) {
-			visctory = true;
+		if (!victory) {
+			victory = true;
 			Destroy(playerA);
 			Destroy(playerB);
 			backgroundMusic.Stop();
