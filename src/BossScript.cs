@@ -16,8 +16,7 @@ public class BossScript : MonoBehaviour {
 	}
 	
 	void Update () {
-		bool dead = checkDeath();
-		if (dead) {
+		if (checkDeath()) {
 			die ();
 		}
 	}
